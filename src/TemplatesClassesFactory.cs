@@ -2,7 +2,6 @@ using System;
 using Artech.Helper;
 using System.Xml.Serialization;
 using Artech.Architecture.Common.Objects;
-using Artech.Architecture.Common.Helpers;
 using Artech.Packages.Patterns.Objects;
 using Artech.TemplateEngine;
 

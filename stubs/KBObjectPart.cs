@@ -1,0 +1,7 @@
+// Plain stand-in of the host's object part: the host is not rebuilt.
+namespace Artech.Architecture.Common.Objects
+{
+	public class KBObjectPart
+	{
+	}
+}
