@@ -213,7 +213,7 @@ namespace Artech.TemplateEngine
 			// holds hard-coded filter conditions. With neither, and with no order or layout
 			// attributes, no For Each is written.
 			bool hasWhere=templateHelperData.ParameterList.IncludesAttributes() || hardCodedFilterNodes.Count>0;
-			bool hasLoop=hasWhere || templateHelperData.HasOrder || (templateHelperData.LayoutNode.SelectNodes("attributes/attribute").Count>0);
+			bool hasLoop=hasWhere || templateHelperData.HasOrder || (templateHelperData.LayoutNode.SelectNodes("attributes//attribute").Count>0);
 
 
 		
@@ -386,8 +386,7 @@ For Each
 		Write( writer, @"
 " );
 				string definesAttributes="";
-				// The descendant path "attributes//attribute" picks up nested attributes too,
-				// while hasLoop above counts only direct children.
+				// The descendant path "attributes//attribute" picks up nested attributes too.
 				foreach(XmlNode attribute in templateHelperData.LayoutNode.SelectNodes("attributes//attribute"))
 					definesAttributes+=PuntoExe.Patterns.PXTools.Helper.Global.NodeName(attribute)+" ";
 				if(definesAttributes!=string.Empty)

@@ -107,13 +107,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LayoutWithoutAttributesParametersConditionsOrOrdersWritesNoLoop()
+		public void LoopIsWrittenOnlyForAttributesParametersConditionsOrOrders()
 		{
 			string output = Render(Instance("", "", "<parameters><parameter name=\"&amp;Mode\"/></parameters>"), null);
 			Assert.DoesNotContain("For Each", output);
 			Assert.DoesNotContain("EndFor", output);
 			Assert.DoesNotContain("Load command simulation", output);
 			Assert.Contains("&PageRows = &PXToolsParameters.PageRows", output);
+
+			// Attributes that sit only inside groups still give the loop.
+			output = Render(Instance("", "", "<attributes><group><attribute name=\"CustomerName\"/></group></attributes>"), null);
+			AssertInOrder(output, "For Each", "\tDefined By CustomerName ", "\t&ChartLabel = CustomerName", "EndFor");
 		}
 
 		[Fact]
