@@ -519,17 +519,17 @@ EndSub
 		/// </summary>
 		static PropertyTable CreatePropertiesTable()
 		{
-			PropertyTable properties1				= new PropertyTable();
-			PropertySpec property1					= null;
-			property1								= new PropertySpec("Object",typeof(KBObject),	"","");
-			properties1.Properties.Add(property1);
-			property1								= new PropertySpec("Part",typeof(KBObjectPart),	"","");
-			properties1.Properties.Add(property1);
-			property1								= new PropertySpec("Instance",typeof(PatternInstance),	"","");
-			properties1.Properties.Add(property1);
-			property1								= new PropertySpec("Element",typeof(Artech.Packages.Patterns.Objects.PatternInstanceElement),	"","");
-			properties1.Properties.Add(property1);
-			return properties1;
+			PropertyTable properties				= new PropertyTable();
+			PropertySpec property					= null;
+			property								= new PropertySpec("Object",typeof(KBObject),	"","");
+			properties.Properties.Add(property);
+			property								= new PropertySpec("Part",typeof(KBObjectPart),	"","");
+			properties.Properties.Add(property);
+			property								= new PropertySpec("Instance",typeof(PatternInstance),	"","");
+			properties.Properties.Add(property);
+			property								= new PropertySpec("Element",typeof(Artech.Packages.Patterns.Objects.PatternInstanceElement),	"","");
+			properties.Properties.Add(property);
+			return properties;
 		}
 	}
 }

@@ -164,11 +164,11 @@ namespace Artech.TemplateEngine
 		#endregion
 		static PropertyTable CreatePropertiesTable()
 		{
-			PropertyTable properties1				= new PropertyTable();
-			PropertySpec property1					= null;
-			property1								= new PropertySpec("PatternInstance",typeof(Artech.Packages.Patterns.Objects.PatternInstance),	"","");
-			properties1.Properties.Add(property1);
-			return properties1;
+			PropertyTable properties				= new PropertyTable();
+			PropertySpec property					= null;
+			property								= new PropertySpec("PatternInstance",typeof(Artech.Packages.Patterns.Objects.PatternInstance),	"","");
+			properties.Properties.Add(property);
+			return properties;
 		}
 	}
 }
