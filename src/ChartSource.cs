@@ -207,7 +207,7 @@ namespace Artech.TemplateEngine
 
 			DktChartParameters templateHelperData=new DktChartParameters(inst,modes,modesNode);
 
-			bool hasFilters;
+			bool isFirstFilter;
 			XmlNodeList hardCodedFilterNodes=layoutNode.SelectNodes("filter/conditions/condition");
 			// A Where clause is needed if the parameter list includes attributes or the layout
 			// holds hard-coded filter conditions. With neither, and with no order or layout
@@ -289,7 +289,7 @@ EndIf
 
 			// Acts as a first-pass flag, so the "In" parameter header is written once and only
 			// when there is at least one filter variable.
-			hasFilters=true;
+			isFirstFilter=true;
 			foreach(XmlNode var in templateHelperData.FilterVariables)
 			{
 			string shortName="";
@@ -299,13 +299,13 @@ EndIf
 				shortName=PuntoExe.Patterns.PXTools.Helper.Global.NodeName(var).Substring(1);
 			else
 				shortName=PuntoExe.Patterns.PXTools.Helper.Global.NodeName(var);
-			if(hasFilters)
+			if(isFirstFilter)
 			{
 		Write( writer, @"
 " );
 		Write( writer, @"// Initialization variables with ""In"" parameters.
 " );
-				hasFilters=false;
+				isFirstFilter=false;
 			}
 		Write( writer, @"" );
 		Write( writer, "&"+shortName );
