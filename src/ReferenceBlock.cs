@@ -132,7 +132,7 @@ namespace Artech.TemplateEngine
 			{
 				// Uses the current culture's default date and time format, so the text depends on
 				// the machine that generates it.
-				string dateFormat=DateTime.Now.ToString();
+				string generationDate=DateTime.Now.ToString();
 				// A missing instance still gives a header, just with an empty name.
 				string instanceName=PatternInstance!=null?PatternInstance.Name:"";
 
@@ -143,7 +143,7 @@ namespace Artech.TemplateEngine
 		Write( writer, @"
 		" );
 		Write( writer, @"Generated on: " );
-		Write( writer, dateFormat );
+		Write( writer, generationDate );
 		Write( writer, @"
 		" );
 		Write( writer, @"Pattern.....: PX Work With
